@@ -103,9 +103,9 @@ public static class Game
         (clouds.Clouds, clouds.littleWave) = (Prop(prefabs, "Clouds", false), Prop(prefabs, "littleWave", false));
         scripts.AddComponent<FollowPlayer>().orizzontalOffset = 16;
 
-        GameObject finish = Make("Finish", null, 40, 0);
+        GameObject finish = Make("Finish", null, 40, -1.5f);
         finish.AddComponent<EndLevel>();
-        Box(finish, 1, 10);
+        Box(finish, 1, 1);
     }
 
     static GameObject Make(string name, Transform parent, float x, float y, string tag = "Untagged")

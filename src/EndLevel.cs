@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Has no behaviour; OnCollision is not a Unity message name, so it is never called by the engine.
+/// Reports the end of the level to the StatManager when the boat enters this trigger.
 /// </summary>
 public class EndLevel : MonoBehaviour
 {
@@ -15,6 +15,7 @@ public class EndLevel : MonoBehaviour
         
     }
 
-    private void OnCollision(Collider2D collision){
+    private void OnTriggerEnter2D(Collider2D collision){
+        GameObject.FindGameObjectWithTag("SCRIPTS").GetComponent<StatManager>().EndLevelReached();
     }
 }

@@ -104,13 +104,16 @@ public class GameManager : MonoBehaviour
                 Key1.SetActive(false);
                 QuickTime = false;
             }
-            // This runs every frame Key1 is held during a prompt, even when the other keys are not
-            // yet held.
-            waveCount++;
-            Debug.Log(waveCount);
-            // Every third counted press raises the boat speed by 0.5.
-            if(waveCount % 3 == 0){
-                playerControl.SetPlayerSpeed(0.5f);
+            // A prompt counts once, as a wave jumped, in the frame it is cleared.
+            if (QuickTime == false)
+            {
+                SetWaveCount();
+                statManager.SetWavesJumped(1);
+                Debug.Log(waveCount);
+                // Every third cleared prompt raises the boat speed by 0.5.
+                if(waveCount % 3 == 0){
+                    playerControl.SetPlayerSpeed(0.5f);
+                }
             }
         }
     }
