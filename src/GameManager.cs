@@ -122,9 +122,13 @@ public class GameManager : MonoBehaviour
         // Trigger names need at least two characters here and four below, or Substring throws.
         if (collision.gameObject.name.Substring(0, 2) == "QT")
         {
+            // A second trigger in the same prompt (QTBig after QTNorm) keeps the first key.
+            if (QuickTime == false)
+            {
+                Key1SpriteRenderer.sprite = GenerateKey();
+                Key1Text = Key1SpriteRenderer.sprite.name;
+            }
             QuickTime = true;
-            Key1SpriteRenderer.sprite = GenerateKey();
-            Key1Text = Key1SpriteRenderer.sprite.name;
             Key1.SetActive(true);
             // "QTNorm" adds a second key and "QTBig" a third; the loops redraw until each key
             // differs from the earlier ones.
