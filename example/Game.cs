@@ -103,7 +103,7 @@ public static class Game
         (clouds.Clouds, clouds.littleWave) = (Prop(prefabs, "Clouds", false), Prop(prefabs, "littleWave", false));
         scripts.AddComponent<FollowPlayer>().orizzontalOffset = 16;
 
-        GameObject finish = Make("Finish", null, 40, -1.5f);
+        GameObject finish = Make("Finish", null, 100, -1.5f);
         finish.AddComponent<EndLevel>();
         Box(finish, 1, 1);
     }

@@ -85,8 +85,8 @@ namespace UnityEngine
         public T GetComponent<T>() => gameObject.GetComponent<T>();
     }
 
-    /// <summary>Position only: no rotation or scale.</summary>
-    public class Transform : Component
+    /// <summary>Position only: no rotation or scale; enumerates its children.</summary>
+    public class Transform : Component, IEnumerable
     {
         public Vector3 localPosition;
         Transform parentTransform;
@@ -110,6 +110,8 @@ namespace UnityEngine
 
         /// <summary>A direct child by name, active or not.</summary>
         public Transform Find(string name) => children.FirstOrDefault(child => child.gameObject.name == name);
+
+        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
     }
 
     public class Behaviour : Component

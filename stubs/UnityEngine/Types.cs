@@ -74,7 +74,9 @@ namespace UnityEngine
 
     public static class Random
     {
-        static readonly System.Random source = new System.Random();
+        static System.Random source = new System.Random();
+
+        public static void InitState(int seed) => source = new System.Random(seed);
 
         public static int Range(int minInclusive, int maxExclusive) => source.Next(minInclusive, maxExclusive);
 
