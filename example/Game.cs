@@ -13,7 +13,7 @@ public static class Game
     public static void Begin(string scene)
     {
         Engine.scenes["menu"] = () => Make("Menu", null, 0, 0).AddComponent<Menu>();
-        Engine.scenes["main"] = Main;
+        Engine.scenes["main"] = MainScene;
         Engine.stop = null;
         UnityEngine.SceneManagement.SceneManager.LoadScene(scene);
     }
@@ -54,7 +54,7 @@ public static class Game
     public static string[] Keys() => new[] { "Key1", "Key2", "Key3" }.Select(GameObject.Find).Where(key => key != null)
         .Select(key => key.GetComponent<SpriteRenderer>().sprite.name).ToArray();
 
-    static void Main()
+    static void MainScene()
     {
         Sprite[] keys = "A S D J K L".Split(' ').Select(name => new Sprite { name = name }).ToArray();
 
