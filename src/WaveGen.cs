@@ -71,10 +71,8 @@ public class WaveGen : MonoBehaviour
     private void GenerateFish()
     {
         FishPosition = GenerateFishPosition();
-        // This replaces the Fish prefab field with the spawned copy, so later fish are cloned from
-        // the last spawned fish.
-        Fish = Instantiate(Fish, FishPosition, Quaternion.identity, Folder.transform);
-        Fish.name = "Fish";
+        GameObject SpawnedFish = Instantiate(Fish, FishPosition, Quaternion.identity, Folder.transform);
+        SpawnedFish.name = "Fish";
     }
 
     private void Update()
