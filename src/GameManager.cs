@@ -40,9 +40,6 @@ public class GameManager : MonoBehaviour
         if(!Scripts){
             Scripts = GameObject.FindGameObjectWithTag("SCRIPTS");
         }
-        LevelManager levelManager = Scripts.GetComponent<LevelManager>();
-        // This local hides the waveGen field, so the field stays unassigned.
-        WaveGen waveGen = Scripts.GetComponent<WaveGen>();
         statManager = Scripts.GetComponent<StatManager>();
         playerControl = gameObject.GetComponent<PlayerControl>();
 
@@ -154,7 +151,6 @@ public class GameManager : MonoBehaviour
         // point.
         if (collision.gameObject.name.Substring(0, 4) == "Wave" && QuickTime == true)
         {
-            StatManager statManager = Scripts.GetComponent<StatManager>();
             AudioSource audio = GetComponent<AudioSource>();
             audio.Play();
             QuickTime = false;
