@@ -48,20 +48,20 @@ public class WaveGen : MonoBehaviour
 
     private void GenerateWave()
     {
-        float GenerateWave = UnityEngine.Random.value;
+        float randomValue = UnityEngine.Random.value;
         WavePosition = GenerateWavePosition();
-        if (GenerateWave > SmallWaveRateo && GenerateWave <= (SmallWaveRateo + BigWaveRateo))
+        if (randomValue > SmallWaveRateo && randomValue <= (SmallWaveRateo + BigWaveRateo))
         {
             SpawnedWave = Instantiate(WaveBig, WavePosition, Quaternion.identity, Folder.transform);
             // Spawned objects are renamed because other scripts match on these exact names.
             SpawnedWave.name = "WaveBig";
         }
-        if (GenerateWave <= SmallWaveRateo)
+        if (randomValue <= SmallWaveRateo)
         {
             SpawnedWave = Instantiate(WaveSmall, WavePosition, Quaternion.identity, Folder.transform);
             SpawnedWave.name = "WaveSmall";
         }
-        if (GenerateWave > (SmallWaveRateo + BigWaveRateo))
+        if (randomValue > (SmallWaveRateo + BigWaveRateo))
         {
             SpawnedWave = Instantiate(WaveNorm, WavePosition, Quaternion.identity, Folder.transform);
             SpawnedWave.name = "WaveNorm";
@@ -95,15 +95,13 @@ public class WaveGen : MonoBehaviour
     private Vector2 GenerateWavePosition()
     {
         // Integer Range(0, 4) gives an offset of 0 to 3 units ahead, at a fixed height of -2.
-        Vector2 WavePosition = new Vector2((transform.position.x + UnityEngine.Random.Range(0, 4)), -2.0f);
-        return WavePosition;
+        return new Vector2(transform.position.x + UnityEngine.Random.Range(0, 4), -2.0f);
     }
 
     private Vector2 GenerateFishPosition()
     {
         // The fish offset is 0 to 5 units, at a height of -3.5.
-        Vector2 WavePosition = new Vector2((transform.position.x + UnityEngine.Random.Range(0, 6)), -3.5f);
-        return WavePosition;
+        return new Vector2(transform.position.x + UnityEngine.Random.Range(0, 6), -3.5f);
     }
 
     public void Difficulty(int myLevel){
