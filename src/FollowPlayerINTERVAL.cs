@@ -22,7 +22,7 @@ public class FollowPlayerINTERVAL : MonoBehaviour
     {
         // With offset 5, following starts when the player passes x -5, which puts this object at x
         // 0.
-        if((Player.transform.position.x > -orizzontalOffset)){
+        if(Player.transform.position.x > -orizzontalOffset){
             newTransformPosition.x = Player.transform.position.x + orizzontalOffset;
             newTransformPosition.y = transform.position.y;
             newTransformPosition.z = transform.position.z;

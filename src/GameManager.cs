@@ -32,7 +32,7 @@ public class GameManager : MonoBehaviour
 
     private void SetWaveCount()
     {
-        waveCount++;;
+        waveCount++;
     }
 
     public void Start()
@@ -129,14 +129,14 @@ public class GameManager : MonoBehaviour
             Key1.SetActive(true);
             // "QTNorm" adds a second key and "QTBig" a third; the loops redraw until each key
             // differs from the earlier ones.
-            if (collision.gameObject.name == ("QTNorm"))
+            if (collision.gameObject.name == "QTNorm")
             {
                 do { Key2SpriteRenderer.sprite = GenerateKey(); }
                 while (Key2SpriteRenderer.sprite == Key1SpriteRenderer.sprite);
                 Key2Text = Key2SpriteRenderer.sprite.name;
                 Key2.SetActive(true);
             }
-            if (collision.gameObject.name == ("QTBig"))
+            if (collision.gameObject.name == "QTBig")
             {
                 do { Key3SpriteRenderer.sprite = GenerateKey(); }
                 while (Key3SpriteRenderer.sprite == Key1SpriteRenderer.sprite || Key3SpriteRenderer.sprite == Key2SpriteRenderer.sprite);
