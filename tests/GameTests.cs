@@ -8,7 +8,7 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One short test a job, played through example's scenes and the stand-in's frames.</summary>
+/// <summary>The game played through example's scenes and the stand-in's frames.</summary>
 public class GameTests
 {
     static GameObject Boat => GameObject.FindGameObjectWithTag("Player");
